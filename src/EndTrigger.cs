@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EndTrigger : MonoBehaviour
+{
+    public GameManager gameManager;
+
+    void OnTriggerEnter(Collider other)
+    {
+      gameManager.CompleteLevel();
+    }
+}

@@ -1,0 +1,279 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+
+// ReSharper disable once RedundantLinebreak
+public class Enemy_Level3 : MonoBehaviour
+{
+    // ReSharper disable once IdentifierTypo
+    private int randomValue;
+    
+    // ReSharper disable once IdentifierTypo
+    private bool attackInAction = false;
+    
+    // ReSharper disable once IdentifierTypo
+    private bool isJumping = false;
+    // ReSharper disable once IdentifierTypo
+    private bool endPhaseAttack;
+    
+    // ReSharper disable once IdentifierTypo
+    private bool phaseSuperAttack;
+    
+    // ReSharper disable once IdentifierTypo
+    private float stepSuperAttack;
+    
+    // ReSharper disable once IdentifierTypo
+    private float maxDistance = 2.85f;
+    
+    // ReSharper disable once IdentifierTypo
+    public float speedSuperAttack;
+    
+    // ReSharper disable once IdentifierTypo
+    private float minSeparationTime = 0.3f;
+    
+    // ReSharper disable once IdentifierTypo
+    private float maxSeparationTime = 0.8f;
+    
+    // ReSharper disable once IdentifierTypo
+    public float retreatDistance;
+    
+    // ReSharper disable once IdentifierTypo
+    public float speed;
+   
+    [SerializeField] 
+    private Transform player;
+    
+    // ReSharper disable once IdentifierTypo
+    public GameObject projectile;
+    
+    // ReSharper disable once IdentifierTypo
+    private Transform target;
+    
+    // ReSharper disable once IdentifierTypo
+    private Rigidbody rb;
+    
+    // Start is called before the first frame update
+    // ReSharper disable once IdentifierTypo
+    void Start()
+    {
+        rb = GetComponent<Rigidbody>();
+        StartCoroutine(ShootProjectileBasic());
+        
+    }
+    // Update is called once per frame
+    // ReSharper disable once IdentifierTypo
+    void Update()
+    {
+        if (attackInAction == false && player != null)
+        {
+            FollowPlayer();
+        }
+        
+
+        if (transform.position.x < 0.1 && transform.position.x > -0.1 && attackInAction == false)
+        {
+            randomValue = Random.Range(0, 20);
+        }
+        
+        
+        RandomJump();
+        
+        SuperAttack(randomValue);
+        
+    }
+
+    // ReSharper disable once IdentifierTypo
+    // ReSharper disable once RedundantLinebreak
+    private void FollowPlayer()
+    {
+        // ReSharper disable once InvertIf
+        if (transform.position.z != (player).transform.position.z + retreatDistance)
+        {
+            transform.position = new Vector3(transform.position.x,transform.position.y,
+                player.transform.position.z + retreatDistance);
+        }
+        
+        // ReSharper disable once InvertIf
+        if (transform.position.x != (player).transform.position.x)
+        {
+            if (transform.position.x - (player).transform.position.x > 0)
+            {
+                transform.position += new Vector3(-1,0,0) * speed * Time.deltaTime;
+            }
+            else
+            {
+                transform.position += new Vector3(1, 0, 0) * speed * Time.deltaTime;
+            }
+        }
+
+            
+        if (transform.position.x > maxDistance)
+        {
+            transform.position = new Vector3(maxDistance,0.75f,transform.position.z);
+        }
+        if (transform.position.x < -maxDistance)
+        {
+            transform.position = new Vector3(-maxDistance ,0.75f,transform.position.z);
+        }
+
+    }
+    
+    // ReSharper disable once IdentifierTypo
+    // ReSharper disable once RedundantLinebreak
+    private IEnumerator ShootProjectileBasic()
+    {
+        while (true)
+        {
+            yield return new WaitForSeconds(
+                Random.Range(minSeparationTime,maxSeparationTime));
+        
+            Instantiate(projectile, transform.position,
+                Quaternion.Euler(0,180,0));
+        }
+        // ReSharper disable once IteratorNeverReturns
+    }
+
+    // ReSharper disable once IdentifierTypo
+    // ReSharper disable once RedundantLinebreak
+    private void RandomJump()
+    {
+        if (Random.Range(0,50) == 1 && isJumping == false)
+        {
+            isJumping = true;
+            Debug.Log("Jump");
+            rb.velocity = Vector3.up * 3.5f;
+        }
+
+        if (transform.position.y == 0.75)
+        {
+            isJumping = false;
+        }
+    }
+
+    // ReSharper disable once IdentifierTypo
+    // ReSharper disable once RedundantLinebreak
+    private void SuperAttackRight()
+    {
+        attackInAction = true;
+        stepSuperAttack = speedSuperAttack * Time.deltaTime;
+
+        
+        
+        if (endPhaseAttack == false)
+        {
+            if (transform.position.x < maxDistance && phaseSuperAttack== false)
+            {
+                transform.position += new Vector3(1,0,0) * stepSuperAttack;
+            }else if(transform.position.x > maxDistance)
+            {
+                phaseSuperAttack = true;
+            }
+
+            if (phaseSuperAttack)
+            {
+                transform.position += new Vector3(-1, 0, 0) * stepSuperAttack;
+
+                if (transform.position.x < -1)
+                {
+                    endPhaseAttack = true;
+                    attackInAction = false;
+                    phaseSuperAttack = false;
+                    randomValue = 0;
+                }
+            }
+        }
+    }
+    // ReSharper disable once IdentifierTypo
+    // ReSharper disable once RedundantLinebreak
+    private void SuperAttackLeft()
+    {
+        attackInAction = true;
+        stepSuperAttack = speedSuperAttack * Time.deltaTime;
+
+        
+        
+        if (endPhaseAttack == false)
+        {
+            if (transform.position.x > -maxDistance && phaseSuperAttack== false)
+            {
+                transform.position += new Vector3(-1,0,0) * stepSuperAttack;
+            }else if(transform.position.x <= -maxDistance)
+            {
+                phaseSuperAttack = true;
+            }
+
+            if (phaseSuperAttack)
+            {
+                transform.position += new Vector3(1, 0, 0) * stepSuperAttack;
+
+                if (transform.position.x > 1)
+                {
+                    endPhaseAttack = true;
+                    attackInAction = false;
+                    phaseSuperAttack = false;
+                    randomValue = 0;
+                }
+            }
+        }
+    }
+
+    // ReSharper disable once IdentifierTypo
+    // ReSharper disable once RedundantLinebreak
+    private void SuperAttackLarger()
+    {
+        var superAttackSpeed = 2f;
+        
+        attackInAction = true;
+        stepSuperAttack = superAttackSpeed * Time.deltaTime;
+        
+        if (endPhaseAttack == false && phaseSuperAttack == false)
+        {
+            transform.position += new Vector3(-1,0,0) * stepSuperAttack;
+            
+            if (transform.position.x <= -maxDistance)
+            {
+                phaseSuperAttack = true;
+            }
+        }
+        if (phaseSuperAttack)
+        {
+            transform.position += new Vector3(1,0,0) * stepSuperAttack;
+            
+            if (transform.position.x >= maxDistance)
+            {
+                endPhaseAttack = true;
+                attackInAction = false;
+                phaseSuperAttack = false;
+                randomValue = 0;
+            }
+        }
+        
+    }
+
+    // ReSharper disable once IdentifierTypo
+    // ReSharper disable once RedundantLinebreak
+    private void SuperAttack(int value)
+    {
+        switch (value)
+        {
+            case 1:  SuperAttackRight();                                                                     
+                break;    
+            case 2: SuperAttackLeft();                                                                     
+                break;
+            case 3: SuperAttackLarger();                                                                     
+                break;
+            default:
+                if (endPhaseAttack) EndOfAttack(endPhaseAttack);
+                break;
+        }
+    }
+    // ReSharper disable once IdentifierTypo
+    // ReSharper disable once RedundantLinebreak
+    void EndOfAttack(bool endPhaseAttackTrue)
+    {
+        endPhaseAttack = false;
+    }
+    
+    
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Event_jail : MonoBehaviour
+{
+    [SerializeField]
+    private Animator jail;
+
+    public void OnTriggerEnter()
+    {
+    }
+}
