@@ -30,6 +30,7 @@ public class GameManager : MonoBehaviour
             Destroy(GameObject.Find("music"));
         }
         
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Main Menu");
     }
     
@@ -39,6 +40,7 @@ public class GameManager : MonoBehaviour
             Destroy(GameObject.Find("music"));
         }
         
+        Time.timeScale = 1f;
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 
     }
