@@ -48,11 +48,12 @@ public static class Host
         else if (w[0] == "swipe" && w.Length == 2)
         {
             var to = new Dictionary<string, Vector3> { { "up", new Vector3(0, 50, 0) }, { "down", new Vector3(0, -50, 0) }, { "left", new Vector3(-50, 0, 0) }, { "right", new Vector3(50, 0, 0) } };
+            Vector3 end = to[w[1]];
             Input.Mouse(true, false, Vector3.zero);
             Engine.Frame();
-            Input.Mouse(false, false, to[w[1]]);
+            Input.Mouse(false, false, end);
             Engine.Frame();
-            Input.Mouse(false, true, to[w[1]]);
+            Input.Mouse(false, true, end);
             Frames(0.1f);
         }
         else if (w[0] == "click")
@@ -112,7 +113,7 @@ public static class Host
                     .Select(b => "x" + b.transform.position.x + " " + b.name.Replace("(Clone)", "") + (b.transform.Find("tirets")?.gameObject.activeSelf == true ? " with dashes" : ""))));
             }
             sb.Append("\n  near: " + string.Join(", ", live.Where(g => g != player && g.transform.parent == null && g.GetComponent<BoxCollider>() is BoxCollider b
-                    && b.size.x < 5 && g.tag != "Ground" && Mathf.Abs(g.transform.position.x - p.x) < 4 && Mathf.Abs(g.transform.position.z - p.z) < 10 + b.size.z / 2)
+                    && b.size.x < 5 && g.tag != "Ground" && g.GetComponent<Renderer>()?.enabled != false && Mathf.Abs(g.transform.position.x - p.x) < 4 && Mathf.Abs(g.transform.position.z - p.z) < 10 + b.size.z / 2)
                 .Select(g => g.name + " " + g.transform.position + (g.GetComponent<AudioSource>()?.enabled == true ? " sounding" : ""))));
         }
         foreach (string line in Engine.printed) sb.Append("\n  > " + line);

@@ -24,7 +24,14 @@ public static class Program
         while (!Engine.quit && (line = Console.ReadLine()) != null)
         {
             Console.WriteLine("$ " + line);
-            Console.WriteLine(Host.Run(line));
+            try
+            {
+                Console.WriteLine(Host.Run(line));
+            }
+            catch (Exception e) when (e is FormatException || e is System.Collections.Generic.KeyNotFoundException)
+            {
+                Console.WriteLine("not understood: " + line);
+            }
         }
     }
 }

@@ -231,6 +231,7 @@ public class JobTests
         Assert.Equal(x + 4, bullet.transform.position.x, 1);
         Do("wait 2");
         Assert.Empty(All<Bullet>("Bullet(Clone)"));
+        Assert.Null(Find("Impact Effect(Clone)"));
         Do("click");
         Assert.Single(All<Bullet>("Bullet(Clone)"));
         Play("Level 1", 12, true);
@@ -453,8 +454,8 @@ public class JobTests
     public void Boss_StaysWithin285_AndProjectilesVanishPastTheirTarget()
     {
         Play("Level 3");
-        Do("hold right 0.2");
-        for (int i = 0; i < 150; i++)
+        Do("hold right 0.15");
+        for (int i = 0; i < 250; i++)
         {
             Engine.Frame();
             // A super attack may pass the bound by one step before it turns back.

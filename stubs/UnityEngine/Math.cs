@@ -48,11 +48,6 @@ namespace UnityEngine
             return a + (b - a) * t;
         }
 
-        public static float Distance(Vector3 a, Vector3 b)
-        {
-            return (a - b).magnitude;
-        }
-
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxStep)
         {
             Vector3 d = target - current;
@@ -163,11 +158,6 @@ namespace UnityEngine
         }
 
         public static Color red { get { return new Color(1, 0, 0); } }
-
-        public override string ToString()
-        {
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", r, g, b, a);
-        }
     }
 
     public static class Random

@@ -72,7 +72,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public float distance;
-        public Vector3 point;
     }
 
     public static class Physics
@@ -93,7 +92,7 @@ namespace UnityEngine
                 if (Slab(origin.x, d.x, min.x, max.x, ref near, ref far) && Slab(origin.y, d.y, min.y, max.y, ref near, ref far)
                     && Slab(origin.z, d.z, min.z, max.z, ref near, ref far) && near < hit.distance)
                 {
-                    hit = new RaycastHit { collider = box, distance = near, point = origin + d * near };
+                    hit = new RaycastHit { collider = box, distance = near };
                 }
             }
             return hit.collider != null;
