@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public enum ForceMode
     {
-        Force, Acceleration, Impulse, VelocityChange
+        Force, VelocityChange
     }
 
     public class Rigidbody : Component
@@ -17,7 +17,6 @@ namespace UnityEngine
         public Vector3 velocity;
         public bool isKinematic;
         public bool useGravity = true;
-        public float mass = 1f;
 
         public Vector3 position
         {
@@ -28,7 +27,7 @@ namespace UnityEngine
         public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force)
         {
             var f = new Vector3(x, y, z);
-            velocity += mode == ForceMode.VelocityChange ? f : f * Time.fixedDeltaTime / mass;
+            velocity += mode == ForceMode.VelocityChange ? f : f * Time.fixedDeltaTime;
         }
 
         public void MovePosition(Vector3 p)
@@ -129,7 +128,8 @@ namespace UnityEngine
                 p.y = y;
                 rb.position = p;
             }
-            Contacts(Boxes());
+            // No script runs while bodies move, so the same boxes take part in the contacts.
+            Contacts(boxes);
         }
 
         private static void Contacts(List<BoxCollider> boxes)
