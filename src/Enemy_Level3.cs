@@ -145,7 +145,7 @@ public class Enemy_Level3 : MonoBehaviour
             rb.velocity = Vector3.up * 3.5f;
         }
 
-        if (transform.position.y == 0.75)
+        if (Mathf.Abs(transform.position.y - 0.75f) < 0.01f)
         {
             isJumping = false;
         }

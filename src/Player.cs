@@ -163,12 +163,12 @@ public class Player : MonoBehaviour
 
     public void KillPlayer(bool noConditions = false)
     {
-        Instantiate(onDeath, transform.position, Quaternion.identity);
-
         if (invincible == true && noConditions == false)
         {
             return;
         }
+
+        Instantiate(onDeath, transform.position, Quaternion.identity);
 
         Destroy(gameObject);
         FindObjectOfType<GameManager>().GameIsOver();

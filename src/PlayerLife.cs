@@ -20,7 +20,7 @@ public class PlayerLife : MonoBehaviour
     {
         slider.value = lifePlayer/maxlife;
 
-        if (lifePlayer ==0)
+        if (lifePlayer <=0)
         {
             Destroy(gameObject);
             Destroy(this.music);

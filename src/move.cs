@@ -15,7 +15,17 @@ public class move : MonoBehaviour
     public float sidewayforce = 500f;
     public float upforce=500f;
     public GameObject music;
+    bool jumpPressed;
     
+    // Key-down lasts one rendered frame, which may run no physics step: keep it for the next step.
+    void Update()
+    {
+        if (Input.GetKeyDown("space") || Input.GetKeyDown("z") || Input.GetKeyDown("up"))
+        {
+            jumpPressed = true;
+        }
+    }
+
     void FixedUpdate()
     {
 
@@ -35,12 +45,13 @@ public class move : MonoBehaviour
         // Only below y 0.8 counts as grounded, which prevents jumping again in mid-air.
         if (transform.position.y < 0.8f)
         {
-            if (Input.GetKeyDown("space") || Input.GetKeyDown("z") || Input.GetKeyDown("up"))
+            if (jumpPressed)
             {
                 rb.AddForce(0, upforce * Time.deltaTime, 0, ForceMode.VelocityChange);
                 
             }
         }
+        jumpPressed = false;
        
         // This repeats every physics step while the body stays below -1.
         if (rb.position.y < -1f)

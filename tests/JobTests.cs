@@ -354,6 +354,11 @@ public class JobTests
         Do("hold q 0.3");
         Do("space");
         Assert.True(At("Player").y > 0.8f);
+        // In bullet time most frames run no physics step; a jump pressed on one still counts.
+        Play("Level 2");
+        Until(() => Time.timeScale < 1);
+        Do("space");
+        Assert.True(At("Player").y > 0.6f);
     }
 
     [Fact]
@@ -366,6 +371,12 @@ public class JobTests
         Until(() => Find("Player") == null);
         Assert.Equal(0, Find("Life Bar").GetComponent<Slider>().value);
         Assert.NotNull(Find("Game Over"));
+        // More hits in one frame than lives left still end the game.
+        Play("Level 2");
+        GameObject laser = Find("Laser");
+        for (int i = 0; i < 5; i++) UnityEngine.Object.Instantiate(laser, laser.transform.position, laser.transform.rotation);
+        Find("Player").transform.position = laser.transform.position;
+        Until(() => Find("Game Over") != null, 1);
     }
 
     [Fact]
