@@ -15,10 +15,9 @@ using Xunit;
 
 public class JobTests
 {
-    private static string Play(string scene, int seed = 12, bool swipe = false)
+    private static void Play(string scene, int seed = 12, bool swipe = false)
     {
         Host.Start(scene, swipe, seed);
-        return Host.Report();
     }
 
     private static string Do(string command)

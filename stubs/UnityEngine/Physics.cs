@@ -100,7 +100,7 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             List<BoxCollider> boxes = Boxes();
-            foreach (Rigidbody rb in Engine.Live().SelectMany(g => g.components).OfType<Rigidbody>().Where(r => !r.isKinematic))
+            foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>().Where(r => !r.isKinematic))
             {
                 if (rb.useGravity) rb.velocity.y += gravity * dt;
                 Vector3 p = rb.position;
@@ -169,7 +169,7 @@ namespace UnityEngine
 
         private static List<BoxCollider> Boxes()
         {
-            return Engine.Live().SelectMany(g => g.components).OfType<BoxCollider>().Where(b => b.enabled).ToList();
+            return Object.FindObjectsOfType<BoxCollider>().Where(b => b.enabled).ToList();
         }
 
         private static bool Touch(BoxCollider a, BoxCollider b)
