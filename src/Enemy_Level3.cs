@@ -3,58 +3,41 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
-// ReSharper disable once RedundantLinebreak
 public class Enemy_Level3 : MonoBehaviour
 {
-    // ReSharper disable once IdentifierTypo
     private int randomValue;
     
-    // ReSharper disable once IdentifierTypo
     private bool attackInAction = false;
     
-    // ReSharper disable once IdentifierTypo
     private bool isJumping = false;
-    // ReSharper disable once IdentifierTypo
     private bool endPhaseAttack;
     
-    // ReSharper disable once IdentifierTypo
     private bool phaseSuperAttack;
     
-    // ReSharper disable once IdentifierTypo
     private float stepSuperAttack;
     
-    // ReSharper disable once IdentifierTypo
     private float maxDistance = 2.85f;
     
-    // ReSharper disable once IdentifierTypo
     public float speedSuperAttack;
     
-    // ReSharper disable once IdentifierTypo
     private float minSeparationTime = 0.3f;
     
-    // ReSharper disable once IdentifierTypo
     private float maxSeparationTime = 0.8f;
     
-    // ReSharper disable once IdentifierTypo
     public float retreatDistance;
     
-    // ReSharper disable once IdentifierTypo
     public float speed;
    
     [SerializeField] 
     private Transform player;
     
-    // ReSharper disable once IdentifierTypo
     public GameObject projectile;
     
-    // ReSharper disable once IdentifierTypo
     private Transform target;
     
-    // ReSharper disable once IdentifierTypo
     private Rigidbody rb;
     
     // Start is called before the first frame update
-    // ReSharper disable once IdentifierTypo
     void Start()
     {
         rb = GetComponent<Rigidbody>();
@@ -62,7 +45,6 @@ public class Enemy_Level3 : MonoBehaviour
         
     }
     // Update is called once per frame
-    // ReSharper disable once IdentifierTypo
     void Update()
     {
         if (attackInAction == false && player != null)
@@ -83,8 +65,6 @@ public class Enemy_Level3 : MonoBehaviour
         
     }
 
-    // ReSharper disable once IdentifierTypo
-    // ReSharper disable once RedundantLinebreak
     private void FollowPlayer()
     {
         // ReSharper disable once InvertIf
@@ -119,8 +99,6 @@ public class Enemy_Level3 : MonoBehaviour
 
     }
     
-    // ReSharper disable once IdentifierTypo
-    // ReSharper disable once RedundantLinebreak
     private IEnumerator ShootProjectileBasic()
     {
         while (true)
@@ -134,8 +112,6 @@ public class Enemy_Level3 : MonoBehaviour
         // ReSharper disable once IteratorNeverReturns
     }
 
-    // ReSharper disable once IdentifierTypo
-    // ReSharper disable once RedundantLinebreak
     private void RandomJump()
     {
         if (Random.Range(0,50) == 1 && isJumping == false)
@@ -151,8 +127,6 @@ public class Enemy_Level3 : MonoBehaviour
         }
     }
 
-    // ReSharper disable once IdentifierTypo
-    // ReSharper disable once RedundantLinebreak
     private void SuperAttackRight()
     {
         attackInAction = true;
@@ -184,8 +158,6 @@ public class Enemy_Level3 : MonoBehaviour
             }
         }
     }
-    // ReSharper disable once IdentifierTypo
-    // ReSharper disable once RedundantLinebreak
     private void SuperAttackLeft()
     {
         attackInAction = true;
@@ -218,8 +190,6 @@ public class Enemy_Level3 : MonoBehaviour
         }
     }
 
-    // ReSharper disable once IdentifierTypo
-    // ReSharper disable once RedundantLinebreak
     private void SuperAttackLarger()
     {
         var superAttackSpeed = 2f;
@@ -251,8 +221,6 @@ public class Enemy_Level3 : MonoBehaviour
         
     }
 
-    // ReSharper disable once IdentifierTypo
-    // ReSharper disable once RedundantLinebreak
     private void SuperAttack(int value)
     {
         switch (value)
@@ -268,8 +236,6 @@ public class Enemy_Level3 : MonoBehaviour
                 break;
         }
     }
-    // ReSharper disable once IdentifierTypo
-    // ReSharper disable once RedundantLinebreak
     void EndOfAttack(bool endPhaseAttackTrue)
     {
         endPhaseAttack = false;
