@@ -68,16 +68,16 @@ public class Enemy_Level3 : MonoBehaviour
     private void FollowPlayer()
     {
         // ReSharper disable once InvertIf
-        if (transform.position.z != (player).transform.position.z + retreatDistance)
+        if (transform.position.z != player.position.z + retreatDistance)
         {
             transform.position = new Vector3(transform.position.x,transform.position.y,
-                player.transform.position.z + retreatDistance);
+                player.position.z + retreatDistance);
         }
         
         // ReSharper disable once InvertIf
-        if (transform.position.x != (player).transform.position.x)
+        if (transform.position.x != player.position.x)
         {
-            if (transform.position.x - (player).transform.position.x > 0)
+            if (transform.position.x - player.position.x > 0)
             {
                 transform.position += new Vector3(-1,0,0) * speed * Time.deltaTime;
             }

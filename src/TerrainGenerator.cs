@@ -179,7 +179,7 @@ public class TerrainGenerator : MonoBehaviour
 
                 // The new block was just added, so Count - 2 is the block placed before it. Road
                 // prefabs need a child named "tirets" for Find to succeed.
-                if (obj2.GetComponent<Transform>().tag == "Road" && currentPosition.x != 0 && currentTerrains[currentTerrains.Count - 2].GetComponent<Transform>().tag == "Road")
+                if (obj2.tag == "Road" && currentPosition.x != 0 && currentTerrains[currentTerrains.Count - 2].tag == "Road")
                 {
                     obj2.transform.Find("tirets").gameObject.SetActive(true);
                 }
