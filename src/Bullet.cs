@@ -25,11 +25,11 @@ public class Bullet : MonoBehaviour
     }
 
     // Collision when solid
-    private void OnCollisionEnter(Collision collider)
+    private void OnCollisionEnter(Collision collision)
     {
         Instantiate(onImpact, transform.position, Quaternion.identity);
         Destroy(gameObject);
 
-        if (collider.gameObject.CompareTag("Breakable")) Destroy(collider.gameObject);
+        if (collision.gameObject.CompareTag("Breakable")) Destroy(collision.gameObject);
     }
 }

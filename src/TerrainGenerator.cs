@@ -145,15 +145,15 @@ public class TerrainGenerator : MonoBehaviour
                 Avant la position 15 on exclut le dernier type de terrain de la liste
              */
 
-            int pos;
+            int terrainDataIndex;
             // The upper bound of Random.Range is exclusive, so Count - 1 leaves out the last
             // TerrainData until x 15.
             if(currentPosition.x < 15)
             {
-                pos = UnityEngine.Random.Range(0, terrainDatas.Count - 1);
+                terrainDataIndex = UnityEngine.Random.Range(0, terrainDatas.Count - 1);
             } else
             {
-                pos = UnityEngine.Random.Range(0, terrainDatas.Count);
+                terrainDataIndex = UnityEngine.Random.Range(0, terrainDatas.Count);
             }
 
             
@@ -161,7 +161,7 @@ public class TerrainGenerator : MonoBehaviour
             Ici on génère d'abord le nombre de passage de génération, on procède à un code aléatoire entre
             les deux nombre maximum et minimum de passage de génération de terrain possible
              */
-            int successionNb = UnityEngine.Random.Range(terrainDatas[pos].minInSuccession, terrainDatas[pos].maxInSuccession);
+            int successionNb = UnityEngine.Random.Range(terrainDatas[terrainDataIndex].minInSuccession, terrainDatas[terrainDataIndex].maxInSuccession);
 
 
             /*
@@ -174,14 +174,14 @@ public class TerrainGenerator : MonoBehaviour
             {
                 // All blocks in a run come from the same TerrainData. The end check only happens
                 // at the start of a call, so a run can go past LevelEndPos.
-                GameObject obj = terrainDatas[pos].possibleTerrain[UnityEngine.Random.Range(0, terrainDatas[pos].possibleTerrain.Count)];
-                GameObject obj2 = generateTerrain(obj, currentPosition, isStart);
+                GameObject prefab = terrainDatas[terrainDataIndex].possibleTerrain[UnityEngine.Random.Range(0, terrainDatas[terrainDataIndex].possibleTerrain.Count)];
+                GameObject block = generateTerrain(prefab, currentPosition, isStart);
 
                 // The new block was just added, so Count - 2 is the block placed before it. Road
                 // prefabs need a child named "tirets" for Find to succeed.
-                if (obj2.tag == "Road" && currentPosition.x != 0 && currentTerrains[currentTerrains.Count - 2].tag == "Road")
+                if (block.tag == "Road" && currentPosition.x != 0 && currentTerrains[currentTerrains.Count - 2].tag == "Road")
                 {
-                    obj2.transform.Find("tirets").gameObject.SetActive(true);
+                    block.transform.Find("tirets").gameObject.SetActive(true);
                 }
 
             }
@@ -194,9 +194,9 @@ public class TerrainGenerator : MonoBehaviour
 
     // isBeforeSpawn empêche l'incrémentation de la position courante pour les terrains placés derrière le départ
 
-    private GameObject generateTerrain(GameObject obj, Vector3 position, bool isStart = false, bool isBeforeSpawn = false)
+    private GameObject generateTerrain(GameObject prefab, Vector3 position, bool isStart = false, bool isBeforeSpawn = false)
     {
-        GameObject place = Instantiate(obj, position, Quaternion.identity, terrainHolder);
+        GameObject place = Instantiate(prefab, position, Quaternion.identity, terrainHolder);
         currentTerrains.Add(place);
         // Startup blocks are never trimmed; later, each block added beyond the window removes the
         // oldest.
@@ -249,20 +249,20 @@ public class TerrainGenerator : MonoBehaviour
         for (int i = -16; i < -8; i++)
         {
 
-            GameObject obj1 = getRandomTerrain(backSpawn);
-            generateTerrain(obj1, new Vector3(i, 0, 0), true, true);
+            GameObject prefab = getRandomTerrain(backSpawn);
+            generateTerrain(prefab, new Vector3(i, 0, 0), true, true);
         }
         for (int i = -8; i < 0; i++)
         {
-            GameObject obj1 = getRandomTerrain(frontSpawn);
-            generateTerrain(obj1, new Vector3(i, 0, 0), true, true);
+            GameObject prefab = getRandomTerrain(frontSpawn);
+            generateTerrain(prefab, new Vector3(i, 0, 0), true, true);
         }
 
         // These two blocks at 0 and 1 do advance currentPosition.x, to 2.
         for (int i = 0; i < 2; i++)
         {
-            GameObject obj1 = getRandomTerrain(terrainDatas[0]);
-            generateTerrain(obj1, new Vector3(i, 0, 0), true);
+            GameObject prefab = getRandomTerrain(terrainDatas[0]);
+            generateTerrain(prefab, new Vector3(i, 0, 0), true);
         }
     }
     /*
